@@ -58,6 +58,27 @@ namespace AlleDex
             return m_isRange;
         }
 
+        /// <summary>
+        /// Joins the control to Excel: its text is looked up as a range there, and while the control
+        /// has focus a range selected in the sheet is written into it as its address.
+        /// </summary>
+        /// <param name="i_excel">The Excel application</param>
+        public void SetApplication(Microsoft.Office.Interop.Excel.Application i_excel)
+        {
+            m_excel = i_excel;
+            Microsoft.Office.Interop.Excel.AppEvents_SheetSelectionChangeEventHandler handler = sheetSelectionChange;
+            m_excel.SheetSelectionChange += handler;
+            Disposed += (s, e) => { i_excel.SheetSelectionChange -= handler; };
+        }
+
+        private void sheetSelectionChange(object Sh, Microsoft.Office.Interop.Excel.Range Target)
+        {
+            if (m_isFocus)
+            {
+                textBox.Text = Target.get_Address(true, true, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, Type.Missing, Type.Missing);
+            }
+        }
+
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
