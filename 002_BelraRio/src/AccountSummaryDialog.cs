@@ -331,6 +331,10 @@ namespace BelraRio
         private ColumnHeader Field;
         private GroupBox grpAccountSummary;
         /// <summary>
+        /// Account ID box
+        /// </summary>
+        private AlleDex.AlleDex m_accountID;
+        /// <summary>
         /// Controls whether to include names of field columns
         /// </summary>
         [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields", Justification="")]

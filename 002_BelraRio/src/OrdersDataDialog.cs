@@ -10,6 +10,7 @@ namespace BelraRio
     private SearchListView m_fields;
     private System.Windows.Forms.ColumnHeader colFields;
     private System.Windows.Forms.Label m_ID;
+    private AlleDex.AlleDex m_publicationID;
     private System.Windows.Forms.Label label1;
     private ComboBox cmbSide;
     private System.Windows.Forms.Label label2;

@@ -261,6 +261,7 @@ namespace BelraRio
         private System.Windows.Forms.ListView m_posDataFields;
         private System.Windows.Forms.ColumnHeader Field;
         private System.Windows.Forms.Label lbAccountID;
+        private AlleDex.AlleDex m_accountID;
         private System.Windows.Forms.CheckBox m_isInsertLabel;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.NumericUpDown m_positionsCount;

@@ -13,7 +13,7 @@ namespace BelraRio
         /// <summary>
         /// Constructor
         /// </summary>
-        public PositionsDataDialog(Application i_app)
+        public PositionsDataDialog(Microsoft.Office.Interop.Excel.Application i_app)
             : base(i_app)
         {
             InitializeComponent();

@@ -133,6 +133,9 @@ namespace AlleDex
 
         private void textBox1_TextChanged(object sender, EventArgs e)
         {
+            // Cleared while the control selects its own range, so that the selection is not
+            // written back into it, then restored.
+            bool isFocus = m_isFocus;
             m_isFocus = false;
 
             // Any exception from the lookup counts as not a range.
@@ -147,7 +150,7 @@ namespace AlleDex
             }
 
 
-            m_isFocus = true;
+            m_isFocus = isFocus;
 
             textBox.Select();
         }
