@@ -16,7 +16,7 @@ namespace BelraRio.InactivityTimeout
         {
             InitializeComponent();
             m_deadline = DateTime.Now + i_left;
-            showTimeLeft();
+            Shown += (s, e) => showTimeLeft();
             m_timer.Tick += (s, e) => showTimeLeft();
             m_timer.Start();
         }
