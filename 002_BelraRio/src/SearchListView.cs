@@ -14,7 +14,7 @@ namespace BelraRio
         /// <summary>
         /// Where the search box sits: above the list or beside it
         /// </summary>
-        public enum Layout
+        public new enum Layout
         {
             Vertical,
             Horizontal
