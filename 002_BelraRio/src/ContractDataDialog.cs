@@ -12,11 +12,6 @@ namespace BelraRio
     public class ContractDataDialog : FormulaParamDialog
     {
         /// <summary>
-        /// Message shown when the contract box is left blank
-        /// </summary>
-        private const string EmptyContract = "Please enter a contract symbol or cell.";
-
-        /// <summary>
         /// The fields that the formula takes
         /// </summary>
         private static readonly string[] s_fields =

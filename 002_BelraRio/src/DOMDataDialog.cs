@@ -11,11 +11,6 @@ namespace BelraRio
     /// </summary>
     public class DOMDataDialog : FormulaParamDialog
     {
-        /// <summary>
-        /// Message shown when the contract box is left blank
-        /// </summary>
-        private const string EmptyContract = "Please enter a contract symbol or cell.";
-
         #region Constructor
 
         /// <summary>

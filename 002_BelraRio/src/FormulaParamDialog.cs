@@ -22,6 +22,11 @@ namespace BelraRio
         protected const string EmptyPublicationID = "Please enter a publication ID.";
 
         /// <summary>
+        /// Message shown when the contract box is left blank
+        /// </summary>
+        protected const string EmptyContract = "Please enter a contract symbol or cell.";
+
+        /// <summary>
         /// Raised by OK once validation passes
         /// </summary>
         public event EventHandler m_FillCell;
