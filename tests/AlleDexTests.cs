@@ -65,6 +65,13 @@ namespace Tests
             app.get_Range("C3:D4").Select();
             Assert.Equal("$C$3:$D$4", box.Text);
             Assert.True(box.GetIsRange());
+
+            // Once focus has moved on, the box takes no more selections.
+            box.Text = "abc";
+            form.Controls[0].Focus();
+            Ui.Pump();
+            app.get_Range("E5").Select();
+            Assert.Equal("\"abc\"", box.Text);
             form.Close();
         }
 

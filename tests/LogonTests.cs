@@ -50,6 +50,7 @@ namespace Tests
             {
                 host.LogOn("demo", "demo");
                 var place = host.Button("btnPlaceAllOrders");
+                var before = General.XLSettingRead("PlaceOrder", "NeedConfirmation") ?? "";
                 General.XLSettingWrite("PlaceOrder", "NeedConfirmation", "1");
                 var seen = Ui.Answer(() => place.PerformClick(), f => DialogResult.No);
                 Assert.Equal(new[] { "QUAREVIA XL: Send prepared orders to execution?" }, seen);
@@ -61,6 +62,7 @@ namespace Tests
                 Assert.False(place.Enabled);
                 Ui.Pump(400);
                 Assert.True(place.Enabled);
+                General.XLSettingWrite("PlaceOrder", "NeedConfirmation", before);
             }
         }
 
