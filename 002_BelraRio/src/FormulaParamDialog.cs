@@ -314,8 +314,6 @@ namespace BelraRio
             // 
             // FormulaParamDialog
             // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(280, 273);
             this.Controls.Add(this.panelOutput);
             this.Controls.Add(this.panelBottom);
