@@ -516,8 +516,13 @@ namespace Microsoft.Office.Interop.Excel
 
         internal IEnumerable<Cell> FilledCells()
         {
-            return Worksheet.m_cells.Where(pair => pair.Key.Item1 >= Row && pair.Key.Item1 < Row + Rows.Count
-                && pair.Key.Item2 >= Column && pair.Key.Item2 < Column + Columns.Count).Select(pair => pair.Value);
+            return Worksheet.m_cells.Where(pair => contains(pair.Key)).Select(pair => pair.Value);
+        }
+
+        private bool contains(Tuple<int, int> i_cell)
+        {
+            return i_cell.Item1 >= Row && i_cell.Item1 < Row + Rows.Count
+                && i_cell.Item2 >= Column && i_cell.Item2 < Column + Columns.Count;
         }
 
         private IEnumerable<Tuple<int, int>> allCells()
@@ -538,8 +543,7 @@ namespace Microsoft.Office.Interop.Excel
             bool empty = i_formula == null && (i_value == null || "".Equals(i_value));
             if (empty)
             {
-                foreach (var key in Worksheet.m_cells.Keys.Where(k => k.Item1 >= Row && k.Item1 < Row + Rows.Count
-                    && k.Item2 >= Column && k.Item2 < Column + Columns.Count).ToList())
+                foreach (var key in Worksheet.m_cells.Keys.Where(contains).ToList())
                     Worksheet.m_cells.Remove(key);
                 return;
             }
