@@ -16,6 +16,7 @@ namespace AlleDex
         /// </summary>
         private MinFormMode m_minForm;
         private bool m_isFocus;
+        private bool m_isLeaving;
 
         private Microsoft.Office.Interop.Excel.Application m_excel;
         
@@ -127,7 +128,10 @@ namespace AlleDex
         private void QUAREVIARefEdit_Leave(object sender, EventArgs e)
         {
             m_isFocus = false;
+            // A text change made while leaving does not take the focus back.
+            m_isLeaving = true;
             verifyText();
+            m_isLeaving = false;
 
         }
 
@@ -152,7 +156,10 @@ namespace AlleDex
 
             m_isFocus = isFocus;
 
-            textBox.Select();
+            if (!m_isLeaving)
+            {
+                textBox.Select();
+            }
         }
 
         private void verifyText()
