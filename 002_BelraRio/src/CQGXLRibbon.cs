@@ -65,17 +65,17 @@ namespace BelraRio
                 var loginDialog = new LoginDialog();
                 if (loginDialog.ShowDialog(Globals.ThisAddIn.ExcelWindow) == DialogResult.OK)
                 {
-                    General.XLLogon(loginDialog.Params, fnLogonCallback);
-                    // Set after XLLogon returns, so a callback that completes synchronously is
-                    // overwritten to InProgress; any later callback still moves the state to On or
-                    // Off.
+                    // Set before XLLogon is called, so a callback that completes synchronously
+                    // leaves its On or Off state in place.
                     _logonState = LogonState.InProgress;
+                    General.XLLogon(loginDialog.Params, fnLogonCallback);
                 }
                 else
                     AreButtonsEnabled = true;
             }
             catch (Exception ex)
             {
+                _logonState = LogonState.Off;
                 MessageBox.Show(Globals.ThisAddIn.ExcelWindow, ex.Message, "QUAREVIA XL logon error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 AreButtonsEnabled = true;
             }
