@@ -55,6 +55,13 @@ namespace Tests
                 Assert.Equal(formula, host.Formula("D7"));
                 Assert.Equal("", host.Formula("E3"));
                 Assert.Equal("", host.Formula("C8"));
+
+                // Asks alone take one row a level too.
+                Ui.Field<NumericUpDown>(dialog, "m_countBids").Value = 0;
+                AddInHost.Type(dialog, "m_outRefEdit", "C10");
+                AddInHost.OK(dialog);
+                Assert.Equal("=CQGXLDOMData(A1, \"Price,Volume\", \"2\")", host.Formula("D11"));
+                Assert.Equal("", host.Formula("C12"));
             }
         }
 

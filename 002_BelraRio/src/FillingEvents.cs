@@ -79,9 +79,9 @@ namespace BelraRio
             }
             string formula = FormulaFormatter.GetDomDataFormula(dialog.Contract, dialog.Fields, dialog.CountAsks > 0 ? dialog.CountAsks.ToString() : string.Empty, dialog.CountBids > 0 ? dialog.CountBids.ToString() : string.Empty);
             int columns = dialog.Fields.Split(new char[] { ',' }).Length;
-            // Only when both ask and bid counts are set does the height become their sum.
+            // When an ask or bid count is set the height is their sum, one row a level.
             // Otherwise a single row is used.
-            int rows = (dialog.CountAsks != 0 && dialog.CountBids != 0) ? (dialog.CountAsks + dialog.CountBids) : 1;
+            int rows = (dialog.CountAsks != 0 || dialog.CountBids != 0) ? (dialog.CountAsks + dialog.CountBids) : 1;
             bool isHorisontal = resizeRange(ref range, columns, rows);
             saveRange();
             if (!checkOutputRange(String.Format(OutputRangeError, "DOM data"), range))
@@ -128,6 +128,9 @@ namespace BelraRio
                                                             MessageBoxIcon.Error);
                 return;
             }
+            // As in the contract data fill, orientation is taken from the user's selection before
+            // the resize.
+            bool isHorisontal = outputRange.Columns.Count > outputRange.Rows.Count;
             int fieldsCount = dialog.Fields.Length;
             int dataRow = dialog.IsInsertLabel ? 2 : 1;
             resizeRange(ref outputRange, dataRow, fieldsCount);
@@ -135,9 +138,6 @@ namespace BelraRio
             if (!checkOutputRange(String.Format(OutputRangeError, "account summary"), outputRange))
                 return;
 
-            // Unlike the contract data fill, orientation here is read after the resize, so it
-            // reflects the resized range.
-            bool isHorisontal = outputRange.Columns.Count > outputRange.Rows.Count;
             fillRange(FormulaFormatter.GetAccountSummaryFormula, outputRange, dialog.Fields, dialog.AccountID, dialog.IsInsertLabel, isHorisontal);
             outputRange.Cells[fieldsCount + 1, 1].Select();
             int outputRangeRowshift = 2, outputRangeColShift = 1;
