@@ -65,6 +65,7 @@ namespace BelraRio
                 // need to show warning dialog
                 var warningDlg = new BeforeTimeoutDialog(m_inactivityTimeout - lastInputTime);
                 var res = warningDlg.ShowDialog();
+                warningDlg.Dispose();
                 if ( res == DialogResult.OK  )
                 {
                     // need to logoff
@@ -72,6 +73,7 @@ namespace BelraRio
 					// show questionnaire
 					var afterTimeoutDialog = new AfterTimeoutDialog();
 					afterTimeoutDialog.ShowDialog();
+					afterTimeoutDialog.Dispose();
                 }
                 else 
                 if ( res == DialogResult.Abort )
