@@ -31,6 +31,25 @@ namespace Tests
         }
 
         [Fact]
+        public void LoadRestoresTheSheetTheSaveCameFrom()
+        {
+            var app = new Excel.Application();
+            var other = (Excel.Worksheet)app.ActiveWorkbook.Sheets.Add();
+            app.get_Range("B2").Value2 = "active";
+            other.Range["B2"].Value2 = "saved";
+            other.Range["B2"].Select();
+            var udf = new XLSpecialUDF();
+            udf.CQGXLSaveRange(app, "saved", false);
+
+            other.Range["B2"].Value2 = "changed";
+            app.get_Range("A1").Select();
+            udf.CQGXLLoadRange();
+
+            Assert.Equal("saved", other.Range["B2"].Value2);
+            Assert.Equal("active", app.get_Range("B2").Value2);
+        }
+
+        [Fact]
         public void LoadBeforeAnySaveDoesNothing()
         {
             var app = new Excel.Application();

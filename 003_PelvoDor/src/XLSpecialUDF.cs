@@ -27,9 +27,9 @@ namespace PelvoDor
             m_activeCellValue = new KeyValuePair<object, bool>(i_value, (bool)i_isFormula);
             Microsoft.Office.Interop.Excel.Range oRange = ((Microsoft.Office.Interop.Excel.Range)m_applicationObject.Selection);
             // The address is kept relative and in A1 style, and is resolved later through the
-            // application rather than a stored Range; it names no sheet, so the restore lands on
-            // whichever sheet is active then.
-            m_sOldAddress = oRange.get_Address(false, false, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, Type.Missing, Type.Missing);
+            // application rather than a stored Range; it names its sheet, so the restore lands on
+            // the saved sheet whichever sheet is active then.
+            m_sOldAddress = oRange.get_Address(false, false, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, true, Type.Missing);
             // Sized to the selection; the restore loops over the range rebuilt from the address,
             // which has the same shape, so the indexes match.
             m_savedValues = new KeyValuePair<object, bool>[oRange.Rows.Count, oRange.Columns.Count];
@@ -89,12 +89,13 @@ namespace PelvoDor
         {
             // Worksheet formulas can call the class only if the Programmable key is present under
             // its CLSID.
-            Registry.ClassesRoot.CreateSubKey(GetSubKeyName(type, "Programmable"));
+            Registry.ClassesRoot.CreateSubKey(GetSubKeyName(type, "Programmable")).Close();
             RegistryKey key = Registry.ClassesRoot.OpenSubKey(GetSubKeyName(type, "InprocServer32"), true);
 
             key.SetValue("",
                 System.Environment.SystemDirectory + @"\mscoree.dll",
                 RegistryValueKind.String);
+            key.Close();
         }
 
         [ComUnregisterFunction()]
