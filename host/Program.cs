@@ -1,4 +1,4 @@
-// Host example: does Excel's and the add-in runtime's part for 002_BelraRio, on the stand-ins in stubs/.
+// Host example: does Excel's and the add-in runtime's part for BelraRio, on the stand-ins in stubs/.
 // It creates the Excel stand-in with a workbook, loads XLSpecialUDF as the automation add-in, hands the
 // application to ThisAddIn and starts it, and shows one window standing in for Excel: the ribbon's
 // buttons, the active sheet's cells (formula or value; type into a cell to set it), Calculate and Undo.
