@@ -105,7 +105,7 @@ namespace AlleDex
             }
         }
 
-        private void button1_Click_1(object sender, EventArgs e)
+        private void buttonDrop_Click(object sender, EventArgs e)
         {
             if (m_minForm != null)
             {
@@ -135,7 +135,7 @@ namespace AlleDex
 
         }
 
-        private void textBox1_TextChanged(object sender, EventArgs e)
+        private void textBox_TextChanged(object sender, EventArgs e)
         {
             // Cleared while the control selects its own range, so that the selection is not
             // written back into it, then restored.
