@@ -21,10 +21,10 @@ namespace RegSpecialUDF
             try
             {
                 RegistrationServices regServices = new RegistrationServices();
-                Assembly testSignalingAssembly = System.Reflection.Assembly.LoadFile(specialUDFLocation);
+                Assembly specialUDFAssembly = System.Reflection.Assembly.LoadFile(specialUDFLocation);
                 // SetCodeBase records this file path so COM can find the library outside the GAC;
                 // false means no types were eligible for registration.
-                if (!regServices.RegisterAssembly(testSignalingAssembly, AssemblyRegistrationFlags.SetCodeBase))
+                if (!regServices.RegisterAssembly(specialUDFAssembly, AssemblyRegistrationFlags.SetCodeBase))
                 {
                     System.Windows.Forms.MessageBox.Show("Could not register assembly: " + specialUDFLocation);
                 }
