@@ -154,8 +154,8 @@ namespace BelraRio
       cmbSide.Items.Clear();
       // Items are added in enum declaration order, so each combo index equals the enum value that
       // PublicationType casts back.
-      foreach (ePublicationType side in Enum.GetValues(typeof(ePublicationType)))
-        cmbPublicationType.Items.Add(side.ToString());
+      foreach (ePublicationType publicationType in Enum.GetValues(typeof(ePublicationType)))
+        cmbPublicationType.Items.Add(publicationType.ToString());
     }
 
     private void initOrderSides()

@@ -34,7 +34,7 @@ namespace BelraRio
             System.Windows.Forms.ListViewItem listViewItem4 = new System.Windows.Forms.ListViewItem("Side");
             System.Windows.Forms.ListViewItem listViewItem5 = new System.Windows.Forms.ListViewItem("RealizedProfitLoss");
             System.Windows.Forms.ListViewItem listViewItem6 = new System.Windows.Forms.ListViewItem("TradeDate");
-            this.grpAccountSummary = new System.Windows.Forms.GroupBox();
+            this.grpPositionsData = new System.Windows.Forms.GroupBox();
             this.btnSelectAll = new System.Windows.Forms.Button();
             this.btnUnselect = new System.Windows.Forms.Button();
             this.m_isInsertLabel = new System.Windows.Forms.CheckBox();
@@ -49,7 +49,7 @@ namespace BelraRio
             this.panelTop.SuspendLayout();
             this.panelBottom.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.m_errorProvider)).BeginInit();
-            this.grpAccountSummary.SuspendLayout();
+            this.grpPositionsData.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.m_positionsCount)).BeginInit();
             this.SuspendLayout();
             // 
@@ -89,18 +89,18 @@ namespace BelraRio
             this.m_outRefEdit.Location = new System.Drawing.Point(117, 9);
             this.m_outRefEdit.Size = new System.Drawing.Size(156, 20);
             // 
-            // grpAccountSummary
+            // grpPositionsData
             // 
-            this.grpAccountSummary.Controls.Add(this.btnSelectAll);
-            this.grpAccountSummary.Controls.Add(this.btnUnselect);
-            this.grpAccountSummary.Controls.Add(this.m_isInsertLabel);
-            this.grpAccountSummary.Controls.Add(this.m_posDataFields);
-            this.grpAccountSummary.Location = new System.Drawing.Point(4, 68);
-            this.grpAccountSummary.Name = "grpAccountSummary";
-            this.grpAccountSummary.Size = new System.Drawing.Size(286, 179);
-            this.grpAccountSummary.TabIndex = 108;
-            this.grpAccountSummary.TabStop = false;
-            this.grpAccountSummary.Text = "Fields";
+            this.grpPositionsData.Controls.Add(this.btnSelectAll);
+            this.grpPositionsData.Controls.Add(this.btnUnselect);
+            this.grpPositionsData.Controls.Add(this.m_isInsertLabel);
+            this.grpPositionsData.Controls.Add(this.m_posDataFields);
+            this.grpPositionsData.Location = new System.Drawing.Point(4, 68);
+            this.grpPositionsData.Name = "grpPositionsData";
+            this.grpPositionsData.Size = new System.Drawing.Size(286, 179);
+            this.grpPositionsData.TabIndex = 108;
+            this.grpPositionsData.TabStop = false;
+            this.grpPositionsData.Text = "Fields";
             // 
             // btnSelectAll
             // 
@@ -231,7 +231,7 @@ namespace BelraRio
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(298, 355);
-            this.Controls.Add(this.grpAccountSummary);
+            this.Controls.Add(this.grpPositionsData);
             this.Controls.Add(this.m_accountID);
             this.Controls.Add(this.lbAccountID);
             this.Name = "PositionsDataDialog";
@@ -241,15 +241,15 @@ namespace BelraRio
             this.Controls.SetChildIndex(this.panelOutput, 0);
             this.Controls.SetChildIndex(this.lbAccountID, 0);
             this.Controls.SetChildIndex(this.m_accountID, 0);
-            this.Controls.SetChildIndex(this.grpAccountSummary, 0);
+            this.Controls.SetChildIndex(this.grpPositionsData, 0);
             this.panelOutput.ResumeLayout(false);
             this.panelOutput.PerformLayout();
             this.panelTop.ResumeLayout(false);
             this.panelTop.PerformLayout();
             this.panelBottom.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.m_errorProvider)).EndInit();
-            this.grpAccountSummary.ResumeLayout(false);
-            this.grpAccountSummary.PerformLayout();
+            this.grpPositionsData.ResumeLayout(false);
+            this.grpPositionsData.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.m_positionsCount)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
@@ -257,7 +257,7 @@ namespace BelraRio
 
         #endregion
 
-        private System.Windows.Forms.GroupBox grpAccountSummary;
+        private System.Windows.Forms.GroupBox grpPositionsData;
         private System.Windows.Forms.ListView m_posDataFields;
         private System.Windows.Forms.ColumnHeader Field;
         private System.Windows.Forms.Label lbAccountID;
