@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.Windows.Forms;
 using Excel = Microsoft.Office.Interop.Excel;
 using System.ComponentModel;
@@ -200,7 +199,7 @@ namespace BelraRio
             // The icon and the Enabled state are both computed from the old flag value before it
             // is flipped. On the first click, the flag goes from false to true, the icon becomes
             // the open lock and the count box becomes enabled.
-            m_toggleButton.Image = (Image)(m_isFixedSize ? IconResource.lock_closed : IconResource.lock_open);
+            m_toggleButton.Image = m_isFixedSize ? IconResource.lock_closed : IconResource.lock_open;
             m_accountCount.Enabled = !m_isFixedSize;
             // The flip must come last; moving it earlier would invert the icon and the enabled
             // state.

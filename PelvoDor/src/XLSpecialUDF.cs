@@ -53,7 +53,7 @@ namespace PelvoDor
             // Does nothing until a save has run; each save replaces the previous one.
             if (m_savedValues != null && m_savedValues.Length > 0 && m_applicationObject != null)
             {
-                Microsoft.Office.Interop.Excel.Range oRange = (Microsoft.Office.Interop.Excel.Range)m_applicationObject.Range[m_sOldAddress, Type.Missing];
+                Microsoft.Office.Interop.Excel.Range oRange = m_applicationObject.Range[m_sOldAddress, Type.Missing];
                 // Clear wipes contents and formats before restoring, so cells emptied since the
                 // save end up empty again, and formatting is not restored.
                 oRange.Clear();
