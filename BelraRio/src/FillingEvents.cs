@@ -219,7 +219,7 @@ namespace BelraRio
 
             var curFormula = string.Empty;
             var curInclude = false;
-            var curChunkSize = 1;
+            var curChunkSize = ChunkSize;
 
             for (var idx = 0; idx < Quotient; idx++)
             {
@@ -359,7 +359,7 @@ namespace BelraRio
 
             var curFormula = rng.Formula;
             var inculdeColumnsNames = rng.InculdeColumnNames;
-            var curChunkSize = 1;
+            var curChunkSize = ChunkSize;
 
             for (var idx = 0; idx < Quotient; idx++)
             {
@@ -537,7 +537,7 @@ namespace BelraRio
                     if (!checkOutputRange(String.Format(OutputRangeError, dataName),
                                       outputRangeTemp.Cells[1, 1]))
                         return;
-                    outputRangeTemp.Cells[1, 1] = "Count";
+                    outputRangeTemp.Cells[1, 1] = Count;
                 }
                 if (!checkOutputRange(String.Format(OutputRangeError, dataName),
                                       countRange))
